@@ -1,0 +1,8 @@
+public enum OpeningType
+{
+    Fade,
+    ExpandY,
+    ExpandX,
+    SideSlide,
+    BottomSlide
+}

@@ -1,0 +1,9 @@
+namespace UIComponents.ReusableComponents
+{
+    public enum ButtonSoundType
+    {
+        None,
+        Main,
+        Second
+    }
+}
