@@ -51,6 +51,7 @@ public class JobTests
         var scene = new Scene();
         scene.ShopTab.OnClick();
         scene.SettingsTab.OnHover();
+        scene.ShopTab.OnHover();
         scene.ShopTab.OnUnHover();
         Run(0.2f);
         Assert.Equal(0.5f, scene.SettingsTab.Highlight.color.a, 3);
