@@ -40,7 +40,7 @@ public class Popup : MonoBehaviour
         if (BlurBG)
         {
             BlurBG.gameObject.SetActive(true);
-            BlurBG.DOKill();
+            BlurBG.material.DOKill();
             // Tweens the shared material of the image, so every image using that material blurs
             // along with it.
             BlurBG.material.DOFloat(1, "_Size", AppearingDuration).From(0);
@@ -49,7 +49,7 @@ public class Popup : MonoBehaviour
         if (SaturationBG)
         {
             SaturationBG.gameObject.SetActive(true);
-            SaturationBG.DOKill();
+            SaturationBG.material.DOKill();
             // Saturation eases from 1 to 0.4 while opening, and Close takes it back to 1.
             SaturationBG.material.DOFloat(0.4f, "_Saturation", AppearingDuration).From(1);
         }
@@ -71,10 +71,10 @@ public class Popup : MonoBehaviour
             case OpeningType.SideSlide:
                 // Slides in from one panel width away; with SideFactor -1 and a 400-wide panel the
                 // start is 400 units to the left.
-                ScaledRoot.DOAnchorPosX(0, .2f).From(ScaledRoot.position + new Vector3(ScaledRoot.rect.width * SideFactor, 0));
+                ScaledRoot.DOAnchorPosX(0, .2f).From(ScaledRoot.anchoredPosition + new Vector2(ScaledRoot.rect.width * SideFactor, 0));
                 break;
             case OpeningType.BottomSlide:
-                ScaledRoot.DOAnchorPosY(0, .2f).From(ScaledRoot.position + new Vector3(0, ScaledRoot.rect.height * SideFactor));
+                ScaledRoot.DOAnchorPosY(0, .2f).From(ScaledRoot.anchoredPosition + new Vector2(0, ScaledRoot.rect.height * SideFactor));
                 break;
         }
     }
@@ -114,7 +114,7 @@ public class Popup : MonoBehaviour
             case OpeningType.SideSlide:
                 // Once hidden, the anchored position is reset to zero so the next open slides in
                 // from the right place.
-                ScaledRoot.DOAnchorPosX(ScaledRoot.position.x + ScaledRoot.rect.width * SideFactor, DisappearingDuration).OnComplete(() => ScaledRoot.anchoredPosition = new Vector2(0, 0));
+                ScaledRoot.DOAnchorPosX(ScaledRoot.anchoredPosition.x + ScaledRoot.rect.width * SideFactor, DisappearingDuration).OnComplete(() => ScaledRoot.anchoredPosition = new Vector2(0, 0));
                 break;
             case OpeningType.BottomSlide:
                 ScaledRoot.DOAnchorPosY(ScaledRoot.rect.height * SideFactor, DisappearingDuration).OnComplete(() => ScaledRoot.anchoredPosition = new Vector2(0, 0));
@@ -122,12 +122,13 @@ public class Popup : MonoBehaviour
         }
 
         CanvasGroup.DOFade(0f, DisappearingDuration);
-        // After the fade-out the alpha is tweened back to 1 while Root is deactivated, so the
-        // group is opaque again for the next opening type.
+        // After the fade-out the alpha is tweened back to 1 while Root is deactivated unless
+        // reopened, so the group is opaque again for the next opening type.
         DOVirtual.DelayedCall(DisappearingDuration, () =>
         {
             CanvasGroup.DOFade(1f, DisappearingDuration);
-            Root.SetActive(false);
+            if (!_opened)
+                Root.SetActive(false);
         });
         
     }

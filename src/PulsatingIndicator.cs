@@ -31,6 +31,6 @@ public class PulsatingIndicator : MonoBehaviour
         if (active)
             _loop.Play();
         else
-            _loop.Kill(false);
+            _loop.Pause();
     }
 }

@@ -52,7 +52,7 @@ namespace DG.Tweening
             return this;
         }
 
-        public void Kill(bool complete = false) => DOTween.Running.Remove(this);
+        public void Kill() => DOTween.Running.Remove(this);
 
         public void Pause() => _paused = true;
 
@@ -209,6 +209,6 @@ namespace DG.Tweening
         public static Tweener DOAnchorPosY(this RectTransform target, float endValue, float duration) =>
             new Tweener(target, () => target.anchoredPosition.y, y => target.anchoredPosition.y = y, endValue, duration) { Axis = 1 };
 
-        public static void DOKill(this Component target) => DOTween.Running.RemoveAll(tween => tween.Target == target);
+        public static void DOKill(this object target) => DOTween.Running.RemoveAll(tween => tween.Target == target);
     }
 }

@@ -68,8 +68,7 @@ namespace UnityEngine
 
     public class Transform : Component
     {
-        public Vector3 position;
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Vector3 localScale = new Vector3 { x = 1, y = 1, z = 1 };
     }
 
     public class RectTransform : Transform
@@ -112,21 +111,12 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+        public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
     }
 
     public struct Vector3
     {
         public float x, y, z;
-
-        public Vector3(float x, float y, float z = 0)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-        }
-
-        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
     }
 
     public struct Color

@@ -122,9 +122,13 @@ public class JobTests
             Assert.Equal(new float[] { 0, 0, 0, -400, -300 }[(int)type], animated[(int)type]());
             Run(0.3f);
             Assert.Equal(new float[] { 1, 1, 1, 0, 0 }[(int)type], animated[(int)type](), 3);
+            popup.Close();
+            Run(0.1f);
+            popup.Open();
+            Run(0.3f);
 
             Assert.True(popup.Root.activeSelf);
-            Assert.True(popup.DarkBG.gameObject.activeSelf);
+            Assert.True(popup.DarkBG.gameObject.activeSelf && popup.BlurBG.gameObject.activeSelf && popup.SaturationBG.gameObject.activeSelf);
             Assert.Equal(0.6f, popup.DarkBG.color.a, 3);
             Assert.Equal(1, popup.BlurBG.material.GetFloat("_Size"), 3);
             Assert.Equal(0.4f, popup.SaturationBG.material.GetFloat("_Saturation"), 3);
@@ -182,6 +186,9 @@ public class JobTests
         scene.Indicator.Activate(false);
         Run(1);
         Assert.Equal(1, scene.Indicator.Graphic.color.a, 3);
+        scene.Indicator.Activate(true);
+        Run(1);
+        Assert.Equal(0, scene.Indicator.Graphic.color.a, 3);
     }
 
     [Fact]
