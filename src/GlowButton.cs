@@ -139,7 +139,7 @@ public class GlowButton : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
     {
         _enabled = enable;
         // DisabledBG is shown exactly while input is blocked.
-        DisabledBG.gameObject.SetActive(!enable);
+        DisabledBG.SetActive(!enable);
     }
 
     /// <summary>

@@ -63,10 +63,10 @@ public class Popup : MonoBehaviour
                 CanvasGroup.DOFade(1f, AppearingDuration).From(0);
                 break;
             case OpeningType.ExpandY:
-                ScaledRoot.transform.DOScaleY(1, AppearingDuration).SetEase(Ease.OutBack).From(0);
+                ScaledRoot.DOScaleY(1, AppearingDuration).SetEase(Ease.OutBack).From(0);
                 break;
             case OpeningType.ExpandX:
-                ScaledRoot.transform.DOScaleX(1, AppearingDuration).SetEase(Ease.OutBack).From(0);
+                ScaledRoot.DOScaleX(1, AppearingDuration).SetEase(Ease.OutBack).From(0);
                 break;
             case OpeningType.SideSlide:
                 // Slides in from one panel width away; with SideFactor -1 and a 400-wide panel the
@@ -106,10 +106,10 @@ public class Popup : MonoBehaviour
         switch (OpeningType)
         {
             case OpeningType.ExpandY:
-                ScaledRoot.transform.DOScaleY(0.01f, DisappearingDuration);
+                ScaledRoot.DOScaleY(0.01f, DisappearingDuration);
                 break;
             case OpeningType.ExpandX:
-                ScaledRoot.transform.DOScaleX(0.01f, DisappearingDuration);
+                ScaledRoot.DOScaleX(0.01f, DisappearingDuration);
                 break;
             case OpeningType.SideSlide:
                 // Once hidden, the anchored position is reset to zero so the next open slides in
