@@ -30,13 +30,13 @@ namespace UIComponents.ReusableComponents
         {
             // ClickCheck is shared by all navbar buttons; each Awake resets it, overwriting any
             // check assigned before the last button wakes.
-            ClickCheck = FalseCheck;
+            ClickCheck = AllowAll;
         }
 
         /// <summary>
         /// Always returns true, allowing every click and hover.
         /// </summary>
-        private bool FalseCheck(GameObject obj)
+        private bool AllowAll(GameObject obj)
         {
             return true;
         }
