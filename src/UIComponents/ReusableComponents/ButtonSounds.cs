@@ -18,19 +18,19 @@ namespace UIComponents.ReusableComponents
             // still fire too.
             EventTrigger eventTrigger = GetComponent<EventTrigger>();
 
-            EventTrigger.Entry entry = new EventTrigger.Entry
+            EventTrigger.Entry hoverEntry = new EventTrigger.Entry
             {
                 eventID = EventTriggerType.PointerEnter
             };
-            entry.callback.AddListener((eventData) => { OnHover(); });
-            eventTrigger.triggers.Add(entry);
+            hoverEntry.callback.AddListener((eventData) => { OnHover(); });
+            eventTrigger.triggers.Add(hoverEntry);
 
-            EventTrigger.Entry entry2 = new EventTrigger.Entry
+            EventTrigger.Entry clickEntry = new EventTrigger.Entry
             {
                 eventID = EventTriggerType.PointerClick
             };
-            entry2.callback.AddListener((eventData) => { OnClick(); });
-            eventTrigger.triggers.Add(entry2);
+            clickEntry.callback.AddListener((eventData) => { OnClick(); });
+            eventTrigger.triggers.Add(clickEntry);
         }
 
         public void OnHover()
