@@ -114,10 +114,10 @@ public class Popup : MonoBehaviour
             case OpeningType.SideSlide:
                 // Once hidden, the anchored position is reset to zero so the next open slides in
                 // from the right place.
-                ScaledRoot.DOAnchorPosX(ScaledRoot.anchoredPosition.x + ScaledRoot.rect.width * SideFactor, DisappearingDuration).OnComplete(() => ScaledRoot.anchoredPosition = new Vector2(0, 0));
+                ScaledRoot.DOAnchorPosX(ScaledRoot.anchoredPosition.x + ScaledRoot.rect.width * SideFactor, DisappearingDuration).OnComplete(() => ScaledRoot.anchoredPosition = Vector2.zero);
                 break;
             case OpeningType.BottomSlide:
-                ScaledRoot.DOAnchorPosY(ScaledRoot.rect.height * SideFactor, DisappearingDuration).OnComplete(() => ScaledRoot.anchoredPosition = new Vector2(0, 0));
+                ScaledRoot.DOAnchorPosY(ScaledRoot.rect.height * SideFactor, DisappearingDuration).OnComplete(() => ScaledRoot.anchoredPosition = Vector2.zero);
                 break;
         }
 
