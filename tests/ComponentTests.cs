@@ -9,7 +9,7 @@ using static Scene;
 // Tweens, SfxManager.Instance and NavbarButton.ClickCheck are static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ComponentTests
 {
     private static readonly PointerEventData Pointer = new PointerEventData();
 
